@@ -15,7 +15,7 @@ public class BetDiceManager : MonoBehaviour {
 	private GameManager mGameManger;
 
 	private TileManager mTileManager;
-	private BetPlayAreaManager mPlayAreaManager;
+	protected IPlayArea mPlayAreaManager;
 	private AchivementsHandler mAchivementsManager;
 	
     public LayerMask _layer;
@@ -26,7 +26,7 @@ public class BetDiceManager : MonoBehaviour {
 	GameObject			mAnimationsObj;
 	
 	GameObject mFreeRoll;
- 	GameObject mInfo;
+ 	protected GameObject mInfo;
 
 	public  int		 miScore;
 	public	int		 miTurnScore;
@@ -51,7 +51,7 @@ public class BetDiceManager : MonoBehaviour {
     
 	public int   miNoOfDiceInThisTurn = 6;
     public bool  _IsFarkle; 
-    public int   _TurnNo = -1;
+    public int   _TurnNo = 0;
     public int   _RoundNo = 1;
 
     public float DiceRangeXmin = 250;
@@ -83,10 +83,12 @@ public class BetDiceManager : MonoBehaviour {
     void Start () {
 
 		// The lookups depend on these scene object names, including the "(Clone)" suffix Unity
-		// gives an instantiated prefab. Start fails if either object is missing.
+		// gives an instantiated prefab. Start fails if either object is missing. The plain game's
+		// DiceManager plays on PlayArea(Clone).
+		string sPlayArea = DataHandler.GetMode() == "Bet" ? "PlayAreaBet(Clone)" : "PlayArea(Clone)";
 		mGameManger = GameObject.Find("GameManager").GetComponent<GameManager>();
-		mTileManager = GameObject.Find("PlayAreaBet(Clone)").GetComponent<TileManager>();
-		mPlayAreaManager = GameObject.Find("PlayAreaBet(Clone)").GetComponent<BetPlayAreaManager>();
+		mTileManager = GameObject.Find(sPlayArea).GetComponent<TileManager>();
+		mPlayAreaManager = GameObject.Find(sPlayArea).GetComponent<IPlayArea>();
 		mAchivementsManager = transform.GetComponent<AchivementsHandler>();
 		// Layout is scaled against a 1024x768 reference. On a 1536x1152 screen both ratios are
 		// 1.5.
@@ -339,12 +341,14 @@ public class BetDiceManager : MonoBehaviour {
 	public void CollectScore()
 	{
 		// Banking needs at least 300 points this round and no bust. Banking also clears the bust
-		// streak, so only consecutive busts count toward the penalty.
+		// streak, so only consecutive busts count toward the penalty. In round 10 the total is
+		// handed on by LoadNextRound alone, so the game ends once.
 		if(miScore>=300&&!_IsFarkle&&_RoundNo<=10)
 		{
             Camera.main.GetComponent<RayCastSelect>().DisableInput();
             miTotalScore += miScore;
-			mPlayAreaManager.UpdateTotalScoreText(miTotalScore);
+			if(_RoundNo<10)
+				mPlayAreaManager.UpdateTotalScoreText(miTotalScore);
             miFarkleCount = 0;
 			LoadNextRound();
 			mGameManger.PlayEffectSound("Collect");	
@@ -502,8 +506,7 @@ public class BetDiceManager : MonoBehaviour {
 			// miDiceLeft. The kept dice stay on the board and are frozen by ResetValues.
 			miDiceLeft = 0;
 				
-				// Each roll moves the kept dice onto the next row. The counter starts at -1, so
-				// the first kept row is 0.
+				// Each roll moves the kept dice onto the next row. A round starts on row 0.
 				_TurnNo++;
                 for (int i = dieArray.Length; i > 0; i--)
                 {
@@ -781,11 +784,13 @@ public class BetDiceManager : MonoBehaviour {
     public void Farkled()
     {
         // Three busts cost 500 points from the total, and the count starts over. The round's
-        // unbanked score is lost because LoadNextRound clears it.
+        // unbanked score is lost because LoadNextRound clears it. In round 10 LoadNextRound hands
+        // on the total.
         if (miFarkleCount>= 3)
         {
             miTotalScore -= 500;
-            mPlayAreaManager.UpdateTotalScoreText(miTotalScore);
+            if (_RoundNo < 10)
+                mPlayAreaManager.UpdateTotalScoreText(miTotalScore);
             miFarkleCount = 0;
         }
 
@@ -795,7 +800,7 @@ public class BetDiceManager : MonoBehaviour {
     /// <summary>
     /// Nots the farkled.
     /// </summary>
-	private void NotFarkled()
+	protected void NotFarkled()
     {
 		mAchivementsManager.CheckForAchivements(miValue1,miValue2,miValue3,miValue4,miValue5,miValue6);
 		_IsFarkle = false;

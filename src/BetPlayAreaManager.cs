@@ -6,7 +6,7 @@ using UnityEngine;
 /// progress bar from total score toward the bet score; the game ends on round 10 or once the bet
 /// score is reached.
 /// </summary>
-public class BetPlayAreaManager : GUIItemsManager
+public class BetPlayAreaManager : GUIItemsManager, IPlayArea
 {
     private GameManager mGameManger;
     #region Public variables
@@ -223,6 +223,12 @@ public class BetPlayAreaManager : GUIItemsManager
                     NotEnoughScore();
                 }
 
+            }
+            if (item.name == "OptionsBtn")
+            {
+                this.DisableBtns();
+                mOptionsObj = (GameObject)Instantiate(_pOptionsScrManager);
+                mOptionsObj.GetComponent<ScreenManager>().LoadScreen("Options");
             }
             if (item.name == "HomeBtn")
             {

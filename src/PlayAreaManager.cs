@@ -5,7 +5,7 @@ using UnityEngine;
 /// Play screen for normal mode: shows scores and high score, offers three power-ups each usable
 /// once per game, and records a new high score when round 10 ends.
 /// </summary>
-public class PlayAreaManager : GUIItemsManager
+public class PlayAreaManager : GUIItemsManager, IPlayArea
 {
 
     #region Public variables
@@ -46,6 +46,7 @@ public class PlayAreaManager : GUIItemsManager
         transform.FindChild("Score1").GetComponent<GUIText>().text = "0";
 		transform.FindChild ("HighScore").GetComponent<GUIText> ().text = string.Empty + DataHandler.GetOverallHighScore ();
 		transform.FindChild("TotalScore").GetComponent<GUIText>().text = "00000";
+        this.UpdatePowerUpText();
 	}
 	
     // Update is called once per frame
@@ -288,8 +289,8 @@ public class PlayAreaManager : GUIItemsManager
 
 	public void DisableBtns(){
 
-        // Used power-ups are already disabled; unused ones are disabled here, and EnableBtns does
-        // not re-enable any buttons.
+        // Used power-ups are already disabled; unused ones are disabled here, and EnableBtns
+        // re-enables them.
         if (!mbPowerUpX2Used)
         {
             transform.FindChild("X2PowerBtn").GetComponent<GUIItemButton>().setDisabled(true);
@@ -308,8 +309,13 @@ public class PlayAreaManager : GUIItemsManager
 	}
 	
 	public void EnableBtns(){
-		// Only input is re-enabled here; button disabled state set by DisableBtns is left as is.
+		// Hands back what DisableBtns took; used power-ups stay disabled.
 		Camera.main.GetComponent<RayCastSelect> ().EnableInput ();
+        transform.FindChild("X2PowerBtn").GetComponent<GUIItemButton>().setDisabled(mbPowerUpX2Used);
+        transform.FindChild("FreeRollPowerBtn").GetComponent<GUIItemButton>().setDisabled(mbPowerUpFreerollUsed);
+        transform.FindChild("FarklePowerBtn").GetComponent<GUIItemButton>().setDisabled(mbPowerUpFarkleUsed);
+		transform.FindChild ("CollectBtn").GetComponent<GUIItemButton> ().setDisabled (false);
+		transform.FindChild ("OptionsBtn").GetComponent<GUIItemButton> ().setDisabled (false);
 
         if (DataHandler.GetNoofTimesGamePlayed() < mGameManger._CountForAdsToComeonGamePlay)
         {
