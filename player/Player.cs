@@ -8,11 +8,11 @@ using UnityEngine;
 
 public class Player
 {
-	/// <summary>A new run: the saved data of prefsPath (none when null) and, when given, a
-	/// seed that makes the dice repeatable.</summary>
+	/// <summary>A new run on the saved data of prefsPath (when null, on the data PlayerPrefs
+	/// holds already) with, when given, a seed that makes the dice repeatable.</summary>
 	public Player(int? seed, string prefsPath)
 	{
-		PlayerPrefs.Load(prefsPath);
+		if (prefsPath != null) PlayerPrefs.Load(prefsPath);
 		if (seed.HasValue) UnityEngine.Random.seed = seed.Value;
 		GameScene.Build();
 		Engine.Step();
@@ -69,6 +69,7 @@ public class Player
 			if (g.GetComponent<GUIItemsManager>() != null) sb.AppendLine("== " + g.name + " ==");
 			else if (g.guiText != null) sb.AppendLine(g.name + ": " + g.guiText.text.Replace("\n", " / "));
 			else if (button != null) sb.AppendLine(g.name + " [button" + (button.IsDisabled() ? ", disabled]" : "]"));
+			else if (g.GetComponent<BetDiceManager>() != null) sb.AppendLine(g.name + " [shaker]");
 			else if (die != null)
 				sb.AppendLine("die " + ++iDie + ": " + (die._iFaceValue == 0 ? "rolling" : die._iFaceValue.ToString()) + (die._bIsSelected ? " kept" : ""));
 		}
