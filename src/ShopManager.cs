@@ -205,7 +205,7 @@ public class ShopManager : GUIItemsManager
 	}
 	public void ResetCounts()
 	{
-		miCurrentChipCount = 0;
+		miTempChipCount = 0;
 		miTempPowerUpCount = 0;
 		UpdatePowerUpPurchaseText();
 		EnableBtns();

@@ -34,6 +34,7 @@ public abstract class GameTest : IDisposable
 	}
 
 	protected static string Text(string name) { return GameObject.Find(name).guiText.text; }
+	protected static string Text(string screen, string name) { return GameObject.Find(screen).transform.FindChild(name).guiText.text; }
 	protected static bool IsOpen(string name) { return GameObject.Find(name) != null; }
 	protected static bool IsDisabled(string name, int n = 1)
 	{
