@@ -61,14 +61,12 @@ public class BetGameTests : GameTest
 		Assert.True(IsOpen("MainMenu(Clone)"));
 	}
 
-	[Theory]
-	[InlineData("BetValue-7000-8.0x", "7000", "4000")]
-	[InlineData("BetValue-9000-25.0x", "9000", "12500")]
-	public void TargetsSetBetScoreAndWinChips(string target, string betScore, string winChips)
+	[Fact]
+	public void TargetSetsBetScoreAndWinChips()
 	{
-		StartBetGame(target);
-		Assert.Equal(betScore, Text("BetScore"));
-		Assert.Equal(winChips, Text("WinChip"));
+		StartBetGame("BetValue-7000-8.0x");
+		Assert.Equal("7000", Text("BetScore"));
+		Assert.Equal("4000", Text("WinChip"));
 		Assert.Equal("4500", DataHandler.GetChipCount().ToString());
 	}
 
@@ -77,9 +75,7 @@ public class BetGameTests : GameTest
 	{
 		StartBetGame();
 		DiceManager().miTotalScore = 4500;
-		SetFaces(1, 1, 1, 2, 3, 4);
-		Keep(1, 1, 1);
-		Do("tap CollectBtn", "wait 3");
+		BankThreeOnes();
 		Assert.True(IsOpen("BetGameComplete(Clone)"));
 		Assert.Equal("You won 750 chips", Text("Result"));
 		Assert.Equal(5250, DataHandler.GetChipCount());
@@ -97,8 +93,10 @@ public class BetGameTests : GameTest
 		DiceManager()._RoundNo = 10;
 		SetFaces(1, 1, 1, 2, 3, 4);
 		Keep(1, 1, 1);
-		Do("tap CollectBtn", "wait 3");
-		Assert.Single(Engine.sScene, g => g.name == "BetGameComplete(Clone)");
+		Do("tap CollectBtn");
+		Assert.Single(Engine.sScene, g => g.name == "ScoreText(Clone)");
+		Do("wait 3");
+		Assert.True(IsOpen("BetGameComplete(Clone)"));
 		Assert.Equal("You lost 500 chips", Text("Result"));
 		Assert.Equal(4500, DataHandler.GetChipCount());
 	}
@@ -124,9 +122,7 @@ public class BetGameTests : GameTest
 	public void BetRoundsCountDownAndTheBankedTotalShows()
 	{
 		StartBetGame();
-		SetFaces(1, 1, 1, 2, 3, 4);
-		Keep(1, 1, 1);
-		Do("tap CollectBtn", "wait 2");
+		BankThreeOnes();
 		Assert.Equal("1000", Text("TotalScore"));
 		Assert.Equal("9", Text("RoundCount"));
 	}

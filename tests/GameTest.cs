@@ -72,6 +72,14 @@ public abstract class GameTest : IDisposable
 		foreach (int place in places) Engine.Tap(Dice().Where(d => !d._bIsSelected).ElementAt(place - 1).gameObject);
 	}
 
+	/// <summary>Keeps three 1s of the current roll (1000) and banks them.</summary>
+	protected void BankThreeOnes()
+	{
+		SetFaces(1, 1, 1, 2, 3, 4);
+		Keep(1, 1, 1);
+		Do("tap CollectBtn", "wait 3");
+	}
+
 	/// <summary>Reports a roll of these faces to the dice manager, as its dice do once at rest.</summary>
 	protected static void Roll(params int[] faces)
 	{

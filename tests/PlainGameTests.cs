@@ -133,9 +133,7 @@ public class PlainGameTests : GameTest
 		PlayerPrefs.SetInt("HighScore", 800);
 		StartPlainGame();
 		DiceManager()._RoundNo = 10;
-		SetFaces(1, 1, 1, 2, 3, 4);
-		Keep(1, 1, 1);
-		Do("tap CollectBtn", "wait 3");
+		BankThreeOnes();
 		Assert.True(IsOpen("GameComplete(Clone)"));
 		Assert.Equal("1000", Text("Score"));
 		Assert.Equal("1000", Text("HighScore"));

@@ -57,9 +57,8 @@ public class ShopTests : GameTest
 	{
 		StartPlainGame();
 		DiceManager()._RoundNo = 10;
-		SetFaces(1, 1, 1, 2, 3, 4);
-		Keep(1, 1, 1);
-		Do("tap CollectBtn", "wait 3", "tap GetChips", "wait 1");
+		BankThreeOnes();
+		Do("tap GetChips", "wait 1");
 		Assert.True(IsDisabled("HomeBtn"));
 		Do("tap BackBtn", "wait 1");
 		Assert.False(IsDisabled("HomeBtn"));
