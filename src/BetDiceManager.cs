@@ -85,7 +85,7 @@ public class BetDiceManager : MonoBehaviour {
 		// The lookups depend on these scene object names, including the "(Clone)" suffix Unity
 		// gives an instantiated prefab. Start fails if either object is missing. The plain game's
 		// DiceManager plays on PlayArea(Clone).
-		string sPlayArea = DataHandler.GetMode() == "Bet" ? "PlayAreaBet(Clone)" : "PlayArea(Clone)";
+		string sPlayArea = DataHandler.GetPlayAreaName();
 		mGameManger = GameObject.Find("GameManager").GetComponent<GameManager>();
 		mTileManager = GameObject.Find(sPlayArea).GetComponent<TileManager>();
 		mPlayAreaManager = GameObject.Find(sPlayArea).GetComponent<IPlayArea>();

@@ -12,6 +12,8 @@ public static class DataHandler
 
 	public static string GetMode() { return PlayerPrefs.GetString("Mode", "Simple"); }
 	public static void SetMode(string sMode) { PlayerPrefs.SetString("Mode", sMode); }
+	/// <summary>The scene name of the current mode's play area.</summary>
+	public static string GetPlayAreaName() { return GetMode() == "Bet" ? "PlayAreaBet(Clone)" : "PlayArea(Clone)"; }
 
 	public static int GetChipCount() { return PlayerPrefs.GetInt("ChipCount", 5000); }
 	public static void UpdateChipCount(int iChange) { PlayerPrefs.SetInt("ChipCount", GetChipCount() + iChange); }

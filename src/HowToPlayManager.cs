@@ -42,7 +42,7 @@ public class HowToPlayManager : GUIItemsManager
 		}
 		else
 		{
-			GameObject.Find(DataHandler.GetMode() == "Bet" ? "PlayAreaBet(Clone)" : "PlayArea(Clone)").GetComponent<IPlayArea>().EnableBtns();
+			GameObject.Find(DataHandler.GetPlayAreaName()).GetComponent<IPlayArea>().EnableBtns();
 		}
 	}
 }

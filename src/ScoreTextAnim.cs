@@ -13,7 +13,7 @@ public class ScoreTextAnim : MonoBehaviour
 
 	void Start()
 	{
-		mPlayArea = GameObject.Find(DataHandler.GetMode() == "Bet" ? "PlayAreaBet(Clone)" : "PlayArea(Clone)");
+		mPlayArea = GameObject.Find(DataHandler.GetPlayAreaName());
 		mStartPos = transform.position;
 	}
 

@@ -60,7 +60,7 @@ public class infoShop : GUIItemsManager
 		}
 		else
 		{
-			GameObject.Find(DataHandler.GetMode() == "Bet" ? "PlayAreaBet(Clone)" : "PlayArea(Clone)").GetComponent<IPlayArea>().EnableBtns();
+			GameObject.Find(DataHandler.GetPlayAreaName()).GetComponent<IPlayArea>().EnableBtns();
 		}
 	}
 }

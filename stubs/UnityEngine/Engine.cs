@@ -72,7 +72,7 @@ namespace UnityEngine
 				}
 			}
 			foreach (MonoBehaviour b in LiveBehaviours())
-				if (b.mbStarted && b) Send(b, "Update");
+				if (b.mbStarted) Send(b, "Update");
 			foreach (Coroutine c in sCoroutines.ToArray())
 			{
 				if (!c.mbDone && c.mOwner && c.mOwner.gameObject.activeInHierarchy && c.mFrame < sFrame && Time.time >= c.mResumeAt - 1e-4f)
@@ -93,7 +93,7 @@ namespace UnityEngine
 					Settle(body);
 			}
 			foreach (MonoBehaviour b in LiveBehaviours())
-				if (b.mbStarted && b) Send(b, "OnGUI");
+				if (b.mbStarted) Send(b, "OnGUI");
 			for (int i = 0; i < sToDestroy.Count; i++)
 			{
 				if (sToDestroy[i] is GameObject) DestroyTree((GameObject)sToDestroy[i], true);

@@ -103,13 +103,13 @@ namespace UnityEngine
 		public static GameObject Find(string name)
 		{
 			foreach (GameObject g in Engine.sScene)
-				if (g.name == name && g.activeInHierarchy && g) return g;
+				if (g.name == name && g.activeInHierarchy) return g;
 			return null;
 		}
 
 		public static GameObject[] FindGameObjectsWithTag(string tag)
 		{
-			return Engine.sScene.FindAll(g => g.tag == tag && g.activeInHierarchy && g).ToArray();
+			return Engine.sScene.FindAll(g => g.tag == tag && g.activeInHierarchy).ToArray();
 		}
 	}
 
