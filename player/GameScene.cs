@@ -104,7 +104,6 @@ public static class GameScene
 		GameManager gameManager = gameManagerObj.AddComponent<GameManager>();
 		gameManager._BgSound = gameManagerObj.AddComponent<AudioSource>();
 		gameManager._BgSound.clip = new AudioClip { name = "Background" };
-		gameManager._BgSound.loop = true;
 		gameManager._EffectSound = gameManagerObj.AddComponent<AudioSource>();
 		string[] effects = { "Shutter", "Shaker", "DiceRoll", "Collect", "Warning", "FreeRoll", "Farkle", "Combo" };
 		gameManager._EffectClips = System.Array.ConvertAll(effects, name => new AudioClip { name = name });
@@ -206,7 +205,6 @@ public static class GameScene
 		dice._tShakerNormal = Art("Shaker");
 		dice._tShakerSelected = Art("ShakerSelected");
 		dice._tFreeRoll = Art("FreeRollBadge");
-		dice._sSkipBtn = new GUIStyle();
 		return shaker;
 	}
 

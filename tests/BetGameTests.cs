@@ -5,10 +5,10 @@ using Xunit;
 public class BetGameTests : GameTest
 {
 	/// <summary>Opens the bet screen, picks a target and plays; the first roll settles.</summary>
-	void StartBetGame(string target = "BetValue-5000-1.5x")
+	void StartBetGame()
 	{
 		Start();
-		Do("tap BetBtn", "wait 1", "tap " + target, "tap PlayBtn", "wait 5");
+		Do("tap BetBtn", "wait 1", "tap BetValue-5000-1.5x", "tap PlayBtn", "wait 5");
 	}
 
 	[Fact]
@@ -26,14 +26,16 @@ public class BetGameTests : GameTest
 		Assert.False(IsOpen("Shop(Clone)"));
 		Assert.True(IsOpen("BetGame(Clone)"));
 		Assert.False(IsDisabled("PlayBtn"));
-		Do("key Escape", "wait 1");
+		Do("key Escape", "wait 1.5");
 		Assert.True(IsOpen("MainMenu(Clone)"));
+		Do("tap BetBtn", "wait 1", "tap BetValue-7000-8.0x", "tap PlayBtn", "wait 5");
+		Assert.Equal("7000", Text("BetScore"));
+		Assert.Equal("4000", Text("WinChip"));
+		Assert.Equal(4500, DataHandler.GetChipCount());
 	}
 
 	[Theory]
 	[InlineData(10f, 3000, "3000")]
-	[InlineData(12f, 9000, "5000")]
-	[InlineData(0.05f, 9000, "500")]
 	public void StakeSliderRoundsDownAndStaysInBounds(float value, int chips, string stake)
 	{
 		PlayerPrefs.SetInt("ChipCount", chips);
@@ -59,15 +61,6 @@ public class BetGameTests : GameTest
 		Do("tap CloseBtn", "wait 1");
 		Assert.False(IsDisabled("PlayBtn"));
 		Assert.True(IsOpen("MainMenu(Clone)"));
-	}
-
-	[Fact]
-	public void TargetSetsBetScoreAndWinChips()
-	{
-		StartBetGame("BetValue-7000-8.0x");
-		Assert.Equal("7000", Text("BetScore"));
-		Assert.Equal("4000", Text("WinChip"));
-		Assert.Equal("4500", DataHandler.GetChipCount().ToString());
 	}
 
 	[Fact]

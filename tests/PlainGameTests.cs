@@ -204,4 +204,16 @@ public class PlainGameTests : GameTest
 		Assert.False(IsOpen("PlayArea(Clone)"));
 		Assert.Empty(Dice());
 	}
+
+	[Fact]
+	public void AchievementsDuringPlay()
+	{
+		StartPlainGame();
+		Roll(1, 2, 3, 4, 5, 6);
+		Roll(2, 2, 3, 3, 4, 4);
+		Roll(2, 2, 2, 4, 4, 4);
+		Assert.Equal(1, Requests("Unlock_Achievement Straight"));
+		Assert.Equal(1, Requests("Unlock_Achievement ThreePairs"));
+		Assert.Equal(1, Requests("Unlock_Achievement TwoTriples"));
+	}
 }

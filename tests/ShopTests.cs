@@ -63,16 +63,4 @@ public class ShopTests : GameTest
 		Do("tap BackBtn", "wait 1");
 		Assert.False(IsDisabled("HomeBtn"));
 	}
-
-	[Fact]
-	public void AchievementsDuringPlay()
-	{
-		StartPlainGame();
-		Roll(1, 2, 3, 4, 5, 6);
-		Roll(2, 2, 3, 3, 4, 4);
-		Roll(2, 2, 2, 4, 4, 4);
-		Assert.Equal(1, Requests("Unlock_Achievement Straight"));
-		Assert.Equal(1, Requests("Unlock_Achievement ThreePairs"));
-		Assert.Equal(1, Requests("Unlock_Achievement TwoTriples"));
-	}
 }

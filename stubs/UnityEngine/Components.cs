@@ -7,7 +7,6 @@ namespace UnityEngine
 
 	public class Texture2D : Texture
 	{
-		public Texture2D() { }
 		public Texture2D(int width, int height) { }
 	}
 
@@ -94,12 +93,10 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public bool mute;
-		public bool loop;
 		public bool isPlaying;
-		public AudioClip lastPlayed;
 
-		public void Play() { isPlaying = true; lastPlayed = clip; }
+		public void Play() { isPlaying = true; }
 		public void Pause() { isPlaying = false; }
-		public void PlayOneShot(AudioClip oneShot) { lastPlayed = oneShot; }
+		public void PlayOneShot(AudioClip oneShot) { }
 	}
 }

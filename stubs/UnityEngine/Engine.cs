@@ -40,7 +40,7 @@ namespace UnityEngine
 		}
 
 		/// <summary>Taps the object in the next frame: the mouse goes down, a ray hits its collider
-		/// and it gets OnMouseDown and OnMouseUpAsButton.</summary>
+		/// and it gets OnMouseUpAsButton.</summary>
 		public static void Tap(GameObject target) { sTapped = target; Step(); }
 		public static void PressKey(KeyCode key) { Input.sKey = key; Step(); }
 		public static void Slide(float value) { sSlide = value; Step(); }
@@ -65,10 +65,7 @@ namespace UnityEngine
 				foreach (Component c in sTapped.mComponents.ToArray())
 				{
 					if (c is MonoBehaviour && sTapped.activeInHierarchy)
-					{
-						Send((MonoBehaviour)c, "OnMouseDown");
 						Send((MonoBehaviour)c, "OnMouseUpAsButton");
-					}
 				}
 			}
 			foreach (MonoBehaviour b in LiveBehaviours())
@@ -160,7 +157,6 @@ namespace UnityEngine
 			foreach (KeyValuePair<object, object> pair in map)
 				if (pair.Key is Component && !(pair.Key is Transform))
 					CopyFields((Component)pair.Key, (Component)pair.Value, map);
-			Awaken(copy);
 			return copy;
 		}
 
@@ -222,22 +218,6 @@ namespace UnityEngine
 				return list;
 			}
 			return value;
-		}
-
-		/// <summary>Runs Awake once on the scripts of an active object and its active children.</summary>
-		internal static void Awaken(GameObject g)
-		{
-			if (!g.activeInHierarchy) return;
-			foreach (Component c in g.mComponents.ToArray())
-			{
-				MonoBehaviour b = c as MonoBehaviour;
-				if (b != null && !b.mbAwoken)
-				{
-					b.mbAwoken = true;
-					Send(b, "Awake");
-				}
-			}
-			foreach (Transform child in g.transform.mChildren.ToArray()) Awaken(child.gameObject);
 		}
 
 		internal static MethodInfo FindMethod(Type type, string name)

@@ -120,7 +120,6 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Collider collider;
-		public Transform transform { get { return collider.transform; } }
 	}
 
 	public static class Mathf
@@ -138,6 +137,5 @@ namespace UnityEngine
 		static System.Random sRandom = new System.Random();
 		public static int seed { set { sRandom = new System.Random(value); } }
 		public static int Range(int min, int max) { return sRandom.Next(min, max); }
-		public static float Range(float min, float max) { return min + (float)sRandom.NextDouble() * (max - min); }
 	}
 }

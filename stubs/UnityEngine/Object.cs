@@ -41,7 +41,6 @@ namespace UnityEngine
 	{
 		internal readonly List<Component> mComponents = new List<Component>();
 		internal bool mbActive = true;
-		internal bool mbPrefab;
 		public string tag = "Untagged";
 		public int layer;
 
@@ -50,8 +49,7 @@ namespace UnityEngine
 		public GameObject(string name)
 		{
 			this.name = name;
-			mbPrefab = Engine.PrefabMode;
-			if (!mbPrefab) Engine.sScene.Add(this);
+			if (!Engine.PrefabMode) Engine.sScene.Add(this);
 			Attach(new Transform());
 		}
 
@@ -63,20 +61,14 @@ namespace UnityEngine
 
 		public Transform transform { get { return (Transform)mComponents[0]; } }
 		public GameObject gameObject { get { return this; } }
-		public bool activeSelf { get { return mbActive; } }
 		public bool activeInHierarchy { get { return mbActive && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 
-		public void SetActive(bool value)
-		{
-			mbActive = value;
-			if (value && !mbPrefab) Engine.Awaken(this);
-		}
+		public void SetActive(bool value) { mbActive = value; }
 
 		public T AddComponent<T>() where T : Component, new()
 		{
 			T c = new T();
 			Attach(c);
-			if (!mbPrefab && activeInHierarchy) Engine.Awaken(this);
 			return c;
 		}
 
@@ -92,13 +84,6 @@ namespace UnityEngine
 		public Camera camera { get { return GetComponent<Camera>(); } }
 		public GUIText guiText { get { return GetComponent<GUIText>(); } }
 		public GUITexture guiTexture { get { return GetComponent<GUITexture>(); } }
-
-		/// <summary>Calls the named method on every script of this object.</summary>
-		public void SendMessage(string methodName)
-		{
-			foreach (Component c in mComponents.ToArray())
-				if (c is MonoBehaviour) Engine.Send((MonoBehaviour)c, methodName);
-		}
 
 		public static GameObject Find(string name)
 		{
@@ -181,7 +166,7 @@ namespace UnityEngine
 
 	public class MonoBehaviour : Behaviour
 	{
-		internal bool mbAwoken, mbStarted;
+		internal bool mbStarted;
 
 		public static void print(object message) { Debug.Log(message); }
 
