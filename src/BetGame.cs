@@ -33,13 +33,10 @@ public class BetGame : GUIItemsManager
 		_fWidthRatio= Screen.width / 1024f;
 		_fHeightRatio= Screen.height / 768f;
 	  
-	  miBetChips = DataHandler.GetCurrentBetChips();
-	  miWinChips = DataHandler.GetCurrentWinChips();
+	  UpdateWinChipText();
 	  miCurrentChips = DataHandler.GetChipCount();
 	  
 	  this.transform.FindChild("ChipCount").guiText.text = miCurrentChips.ToString();
-	  // The stake label starts at 500 while miBetChips comes from saved data, so the two can
-	  // differ until the slider moves.
 	  _BetChips.guiText.text = "500";
 	  this.transform.FindChild("BetScore").guiText.text = miBetScore.ToString();
 	  

@@ -20,6 +20,6 @@ public class BetGameComplete : GameComplete
 		{
 			transform.FindChild("Result").guiText.text = "You lost " + DataHandler.GetCurrentBetChips() + " chips";
 		}
-		transform.FindChild("ChipCount").guiText.text = DataHandler.GetChipCount().ToString();
+		ShowChipCount();
 	}
 }

@@ -44,6 +44,14 @@ public class GameComplete : GUIItemsManager
 	public void EnableBtns()
 	{
 		SetBtnsDisabled(false);
+		ShowChipCount();
+	}
+
+	/// <summary>Shows the saved chip count where the screen has one.</summary>
+	protected void ShowChipCount()
+	{
+		Transform chipCount = transform.FindChild("ChipCount");
+		if (chipCount != null) chipCount.guiText.text = DataHandler.GetChipCount().ToString();
 	}
 
 	void SetBtnsDisabled(bool bDisabled)

@@ -9,7 +9,9 @@ public class MenuItemAnim : MonoBehaviour
 	public Vector3 _EndPos;
 	public Vector3 _StartScale = Vector3.one;
 	public Vector3 _EndScale = Vector3.one;
-	public float _fTime = 0.3f;
+	// Longer than the 0.3 s after which the main menu's BetBtn calls DestroyRing, so the menu
+	// is still there for that call when its exit animation ends.
+	public float _fTime = 0.4f;
 	private Vector3 mStartPos;
 	private float mfElapsed = -1f;
 	private bool mbPlaying;

@@ -200,6 +200,7 @@ public class ShopManager : GUIItemsManager
 		transform.FindChild("BuyChipCount").gameObject.SetActive(true);
 		transform.FindChild("BuyPowerUpCount").gameObject.SetActive(true);
 			
+		miTempChipCount = miTempPowerUpCount = 0;
 		transform.FindChild("BuyChipCount").guiText.text = "0";
 		transform.FindChild("BuyPowerUpCount").guiText.text = "0000";
 	}

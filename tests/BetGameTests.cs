@@ -14,6 +14,8 @@ public class BetGameTests : GameTest
 	[Fact]
 	public void BetSetUpSliderTargetShopAndHome()
 	{
+		PlayerPrefs.SetInt("BetChips", 5000);
+		PlayerPrefs.SetInt("WinChips", 125000);
 		Start();
 		Do("tap BetBtn", "wait 1", "slide 3.7");
 		Assert.Equal("2100", Text("BetChips"));
@@ -28,7 +30,10 @@ public class BetGameTests : GameTest
 		Assert.False(IsDisabled("PlayBtn"));
 		Do("key Escape", "wait 1.5");
 		Assert.True(IsOpen("MainMenu(Clone)"));
-		Do("tap BetBtn", "wait 1", "tap BetValue-7000-8.0x", "tap PlayBtn", "wait 5");
+		Do("tap BetBtn", "wait 1");
+		Assert.False(IsOpen("RotatingRing(Clone)"));
+		Do("tap BetValue-7000-8.0x", "tap PlayBtn", "wait 5");
+		Assert.Equal("500", Text("BetChips"));
 		Assert.Equal("7000", Text("BetScore"));
 		Assert.Equal("4000", Text("WinChip"));
 		Assert.Equal(4500, DataHandler.GetChipCount());
@@ -75,8 +80,10 @@ public class BetGameTests : GameTest
 		Do("wait 5");
 		Assert.Single(Engine.sScene, g => g.name == "BetGameComplete(Clone)");
 		Assert.Equal(5250, DataHandler.GetChipCount());
+		Do("tap GetChips", "wait 1", "tap BtnBuyPowerUps", "tap BtnPowerUp+", "tap BuyBtnPowerUp", "tap BackBtn", "wait 1");
+		Assert.Equal("3250", Text("ChipCount"));
 		Do("tap HomeBtn", "wait 1");
-		Assert.Equal("5250", Text("ChipCount"));
+		Assert.Equal("3250", Text("ChipCount"));
 	}
 
 	[Fact]

@@ -25,7 +25,9 @@ public class ShopTests : GameTest
 	{
 		PlayerPrefs.SetInt("ChipCount", 3000);
 		Start();
-		Do("tap GetPowerUp", "wait 1", "tap BtnPowerUp+", "tap BtnPowerUp+");
+		Do("tap GetPowerUp", "wait 1", "tap BtnPowerUp+", "tap BtnBuyChips", "tap BtnBuyPowerUps", "tap BuyBtnPowerUp");
+		Assert.Equal("3000", Text("ShopPowerUp(Clone)", "ChipCount"));
+		Do("tap BtnPowerUp+", "tap BtnPowerUp+");
 		Assert.Equal("4000", Text("BuyChipCount"));
 		Do("tap BuyBtnPowerUp", "wait 1");
 		Assert.Equal("Not enough chips", Text("InfoText"));
