@@ -380,7 +380,7 @@ public class BetDiceManager : MonoBehaviour {
 			{
 				OnValidSelection();
 			}
-			else if((miValue2>4||miValue3>4||miValue4>4||miValue6>4)&&(miValue1 == 1||miValue5==1)||((miValue1>4&&miValue5==1)||(miValue1==1&&miValue5>4)))
+			else if((miValue2>4||miValue3>4||miValue4>4||miValue6>4)&&(miValue1 == 1||miValue5==1)||((miValue1>4&&miValue5==1)||(miValue1==1&&miValue5>4)||(miValue1>3&&miValue5>1)||(miValue1>1&&miValue5>3)))
 			{
 				OnValidSelection();
 			}

@@ -12,6 +12,33 @@ public class DiceManager : BetDiceManager
 	/// </summary>
 	public void PowerUpFarkle()
 	{
+		UndoFarkle();
+		NotFarkled();
+		mbPowerUpFarkle = true;
+	}
+
+	/// <summary>
+	/// Six fresh dice, at any moment: a pending shake or roll is called off and a Farkle is undone
+	/// as PowerUpFarkle does. The round's score stays.
+	/// </summary>
+	public void PowerUpFreeRoll()
+	{
+		if (_IsFarkle)
+		{
+			UndoFarkle();
+		}
+		StopAllCoroutines();
+		DestroyAnimationObj();
+		Camera.main.GetComponent<RayCastSelect>().DisableInput();
+		DestroyFreeRoll();
+		OnFreeRoll();
+	}
+
+	/// <summary>
+	/// The current Farkle's count, notice and timer are undone.
+	/// </summary>
+	void UndoFarkle()
+	{
 		StopCoroutine("FarkleDelay");
 		miFarkleCount--;
 		if (mInfo != null)
@@ -19,18 +46,6 @@ public class DiceManager : BetDiceManager
 			mInfo.GetComponent<ScreenManager>()._GUIItmManagerArr[0].GetComponent<InfoScreen>().mbSkipBtnPressed = true;
 			mInfo.GetComponent<ScreenManager>().closeScreenManager();
 		}
-		NotFarkled();
-		mbPowerUpFarkle = true;
-	}
-
-	/// <summary>
-	/// Six fresh dice; the round's score stays.
-	/// </summary>
-	public void PowerUpFreeRoll()
-	{
-		Camera.main.GetComponent<RayCastSelect>().DisableInput();
-		DestroyFreeRoll();
-		OnFreeRoll();
 	}
 
 	/// <summary>

@@ -44,12 +44,15 @@ public class PlainGameTests : GameTest
 	[InlineData(new[] { 1, 2, 3, 4, 5, 6 }, 6, 1500, 50)]
 	[InlineData(new[] { 2, 2, 4, 4, 1, 1 }, 6, 750, 200)]
 	[InlineData(new[] { 5, 5, 5, 5, 2, 3 }, 4, 1000, 500)]
+	[InlineData(new[] { 1, 1, 1, 1, 5, 5 }, 6, 2100, 1100)]
+	[InlineData(new[] { 1, 1, 5, 5, 5, 5 }, 6, 1200, 1100)]
 	public void CombinationsScoreAndDropBack(int[] faces, int kept, int score, int afterDroppingFirst)
 	{
 		StartPlainGame();
 		SetFaces(faces);
 		Keep(Enumerable.Repeat(1, kept).ToArray());
 		Assert.Equal(score.ToString(), Text("Score1"));
+		Assert.Equal(kept == 6, IsOpen("FreeRoll(Clone)"));
 		Engine.Tap(Dice().First(d => d._bIsSelected && d._iFaceValue == faces[0]).gameObject);
 		Assert.Equal(afterDroppingFirst.ToString(), Text("Score1"));
 	}
@@ -147,28 +150,38 @@ public class PlainGameTests : GameTest
 	[Fact]
 	public void PowerUps()
 	{
-		StartPlainGame();
-		SetFaces(1, 1, 1, 2, 3, 4);
-		Keep(1, 1, 1);
-		Do("tap X2PowerBtn");
-		Assert.Equal("2000", Text("Score1"));
-		Assert.Equal("2", Text("PowerUpCount"));
-		Assert.True(IsDisabled("X2PowerBtn"));
-		Do("tap FreeRollPowerBtn", "wait 3");
+		Start();
+		Do("tap PlayBtn", "wait 1", "tap FreeRollPowerBtn", "wait 6");
 		Assert.Equal(6, Dice().Count(d => d._iFaceValue > 0));
 		Assert.True(IsDisabled("FreeRollPowerBtn"));
-		DiceManager().miFarkleCount = 0;
 		Roll(2, 3, 4, 6, 2, 3);
 		Do("wait 0.5", "tap FarklePowerBtn", "wait 4");
 		Assert.False(DiceManager()._IsFarkle);
 		Assert.False(IsOpen("InfoScreen"));
 		Assert.Equal(0, DiceManager().miFarkleCount);
-		Assert.Equal("0", Text("PowerUpCount"));
 		Do("tap DiceManager(Clone)", "wait 2");
 		Assert.Equal(6, Dice().Count(d => d._iFaceValue > 0));
+		SetFaces(1, 1, 1, 2, 3, 4);
+		Keep(1, 1, 1);
+		Do("tap X2PowerBtn");
+		Assert.Equal("2000", Text("Score1"));
+		Assert.Equal("0", Text("PowerUpCount"));
+		Assert.True(IsDisabled("X2PowerBtn"));
 		Do("tap OptionsBtn", "wait 1", "tap CloseBtn", "wait 1");
 		Assert.True(IsDisabled("X2PowerBtn"));
 		Assert.True(IsDisabled("FarklePowerBtn"));
+	}
+
+	[Fact]
+	public void FreeRollPowerUpOnAFarkleClosesTheNoticeAndTheRoundPlaysOn()
+	{
+		StartPlainGame();
+		Roll(2, 3, 4, 6, 2, 3);
+		Do("wait 0.5", "tap FreeRollPowerBtn", "wait 4");
+		Assert.False(IsOpen("InfoScreen"));
+		Assert.Equal(0, DiceManager().miFarkleCount);
+		Assert.Equal(6, Dice().Count(d => d._iFaceValue > 0));
+		Assert.Equal("0", Text("Score1"));
 	}
 
 	[Fact]

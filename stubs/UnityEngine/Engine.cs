@@ -129,13 +129,12 @@ namespace UnityEngine
 		{
 			if (sRestOrientations.Count == 0)
 			{
-				HashSet<string> seen = new HashSet<string>();
 				for (int x = 0; x < 360; x += 90)
 					for (int y = 0; y < 360; y += 90)
 						for (int z = 0; z < 360; z += 90)
 						{
 							Quaternion q = Quaternion.Euler(x, y, z);
-							if (seen.Add((q * Vector3.up).ToString() + (q * Vector3.forward).ToString()))
+							if (!sRestOrientations.Exists(r => r * Vector3.up == q * Vector3.up && r * Vector3.forward == q * Vector3.forward))
 								sRestOrientations.Add(q);
 						}
 			}

@@ -178,10 +178,13 @@ namespace UnityEngine
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, null, routine); }
 
-		public void StopCoroutine(string methodName)
+		public void StopCoroutine(string methodName) { StopCoroutines(methodName); }
+		public void StopAllCoroutines() { StopCoroutines(null); }
+
+		void StopCoroutines(string methodName)
 		{
 			foreach (Coroutine c in Engine.sCoroutines)
-				if (c.mOwner == (object)this && c.mName == methodName) c.mbDone = true;
+				if (c.mOwner == (object)this && (methodName == null || c.mName == methodName)) c.mbDone = true;
 		}
 
 		public void Invoke(string methodName, float time) { InvokeRepeating(methodName, time, 0f); }
