@@ -572,6 +572,8 @@ public class BetDiceManager : MonoBehaviour {
 					mFreeRoll.renderer.material.mainTexture = _tFreeRoll;
 					mFreeRoll.transform.position = new Vector3(0.27f*mfWidthRatio,1f,0.13f*mfHeightRatio);
 					mFreeRoll.transform.localScale = new Vector3(mFreeRoll.transform.localScale.x*mfHeightRatio,mFreeRoll.transform.localScale.y*mfHeightRatio,mFreeRoll.transform.localScale.z);
+					// The camera is destroyed with the badge it draws, so cameras do not pile up.
+					mycamera.transform.parent = mFreeRoll.transform;
                     mGameManger.PlayEffectSound("FreeRoll");
                 }   
 			}

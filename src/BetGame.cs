@@ -124,7 +124,9 @@ public class BetGame : GUIItemsManager
 		if(meState == eGUI_ITEMS_MANAGER_STATE.Settled)
 		{
 	 	 
-		 if(item.name == "PlayBtn")
+		 // Play needs 500 chips, as the menu's BetBtn does, and chips to cover the stake: the shop
+		 // opened from here can spend them below either.
+		 if(item.name == "PlayBtn" && DataHandler.GetChipCount() >= 500 && DataHandler.GetChipCount() >= miBetChips)
 		 {
 			Debug.Log("Comes in --->" + item.name);
 		 	// Prefs must be written before LoadScreen so the play scene reads this stake, target
@@ -140,6 +142,10 @@ public class BetGame : GUIItemsManager
 			mGameManager.PauseBgSound();
 			
 		 }	
+		 else if(item.name == "PlayBtn")
+		 {
+			ShowMinBetPop();
+		 }
 		 else if(item.name == "HomeBtn")
 		 {
 		 	_screenManager.LoadScreen("MainMenu");

@@ -109,8 +109,9 @@ public class BetPlayAreaManager : GUIItemsManager, IPlayArea
     public void UpdateTurnScoreText(int TurnNo, int Score)
     {
         // Repeated calls with the same score neither rewrite nor re-animate the text; starting at
-        // 1 lets a first score of 0 still show.
-        if (miTempTurnScore != Score)
+        // 1 lets a first score of 0 still show, and a blank slot (a new turn, or after
+        // NullTurnScoreText) is always written.
+        if (miTempTurnScore != Score || transform.FindChild("TurnScore").transform.FindChild("TurnScore" + TurnNo).guiText.text == string.Empty)
         {
             mTempScoreObj = transform.FindChild("TurnScore").transform.FindChild("TurnScore" + TurnNo).gameObject;
             mTempScoreObj.guiText.text = Score.ToString();

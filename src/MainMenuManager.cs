@@ -370,12 +370,6 @@ public class MainMenuManager : GUIItemsManager
         {
             _glowDotsUp[k].SetActive(true);
         }
-        else
-        {
-            // k is reset here rather than in GlowDotsOff, so the top row stays dark for one On/Off
-            // cycle between sweeps.
-            k = 0;
-        }
     }
     private void GlowDotsOff()
     {
@@ -403,6 +397,12 @@ public class MainMenuManager : GUIItemsManager
         {
             _glowDotsUp[k].SetActive(false);
             k++;
+        }
+        else
+        {
+            // k is reset here rather than in GlowDotsOn, so the top row stays dark for one On/Off
+            // cycle between sweeps and the next On lights dot 0.
+            k = 0;
         }
         
        

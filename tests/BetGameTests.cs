@@ -66,6 +66,12 @@ public class BetGameTests : GameTest
 		Do("tap CloseBtn", "wait 1");
 		Assert.False(IsDisabled("PlayBtn"));
 		Assert.True(IsOpen("MainMenu(Clone)"));
+		PlayerPrefs.SetInt("ChipCount", 2300);
+		Do("tap BetBtn", "wait 1", "tap GetChips", "wait 1", "tap BtnBuyPowerUps", "tap BtnPowerUp+", "tap BuyBtnPowerUp", "tap BackBtn", "wait 1");
+		Do("tap PlayBtn", "wait 1");
+		Assert.True(IsOpen("BetGame(Clone)"));
+		Assert.Equal("The minimum bet is 500 chips", Text("MinBetMessage(Clone)"));
+		Assert.Equal(300, DataHandler.GetChipCount());
 	}
 
 	[Fact]
