@@ -282,12 +282,12 @@ public class BetGame : GUIItemsManager
 	  SetChipTextValue();
 	}
 	
-	void UpdateMultiplierText(int miTemp)
+	void UpdateMultiplierText(int iIndex)
 	{
 	   
 	    // An index outside 0..5 leaves score and multiplier as they were but still refreshes the
 	    // text and winnings.
-	    switch(miTemp)
+	    switch(iIndex)
 		{
 			case 0: 
 					miBetScore = 5000;

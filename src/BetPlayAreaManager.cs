@@ -36,7 +36,7 @@ public class BetPlayAreaManager : GUIItemsManager, IPlayArea
     private GameObject mAnimationsObj;
     private GameObject mInfoObj;
     private GameObject mOptionsObj;
-    private GameObject mInfobj;
+    private GameObject mInfoQuitObj;
     public bool mbIsFarkled3times;
     #endregion
 
@@ -235,8 +235,8 @@ public class BetPlayAreaManager : GUIItemsManager, IPlayArea
             {
                 // Opening the quit dialog disables buttons and input; the dialog is expected to
                 // re-enable them.
-                mInfobj = (GameObject)Instantiate(_pInfoScrManager);
-                mInfobj.GetComponent<ScreenManager>().LoadScreen("InfoQuit");
+                mInfoQuitObj = (GameObject)Instantiate(_pInfoScrManager);
+                mInfoQuitObj.GetComponent<ScreenManager>().LoadScreen("InfoQuit");
                 DisableBtns();
 
 
@@ -410,12 +410,12 @@ public class BetPlayAreaManager : GUIItemsManager, IPlayArea
         }
         // Only one turn-score animation runs at a time; a new score cancels the previous pulse.
         mAnimationsObj = new GameObject();
-        CScaleTo move2 = mAnimationsObj.AddComponent<CScaleTo>();
-        move2.actionWith(ScoreObj, new Vector2(2f, 2f), 0.1f);
-        CScaleTo move3 = mAnimationsObj.AddComponent<CScaleTo>();
-        move3.actionWith(ScoreObj, new Vector2(1f, 1f), 0.1f);
+        CScaleTo scaleUp = mAnimationsObj.AddComponent<CScaleTo>();
+        scaleUp.actionWith(ScoreObj, new Vector2(2f, 2f), 0.1f);
+        CScaleTo scaleDown = mAnimationsObj.AddComponent<CScaleTo>();
+        scaleDown.actionWith(ScoreObj, new Vector2(1f, 1f), 0.1f);
         CSequence sequence = mAnimationsObj.AddComponent<CSequence>();
-        sequence.actionWithActions(new CAction[] { move2, move3 });
+        sequence.actionWithActions(new CAction[] { scaleUp, scaleDown });
         CRepeat repeat = mAnimationsObj.AddComponent<CRepeat>();
         // The scale pulse sequence is wrapped in a repeat before the cleanup callback destroys the
         // animation holder.

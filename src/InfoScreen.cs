@@ -12,7 +12,7 @@ public class InfoScreen : GUIItemsManager
     public bool _IsNoneSelected;
     public bool mbSkipBtnPressed;
     public bool mbSkip1Pressed;
-    private BetPlayAreaManager _CS_BetPlayAreaManager;
+    private BetPlayAreaManager mBetPlayAreaManager;
     private GameManager mGameManager;
     private DiceManager mDiceManager;
     private BetDiceManager mBetDiceManager;

@@ -147,10 +147,10 @@ public class MainMenuManager : GUIItemsManager
                 }
                 else
                 {
-                    GameObject gameObject = (GameObject)Instantiate(this._pSubScreenManager);
+                    GameObject subScreenManager = (GameObject)Instantiate(this._pSubScreenManager);
                     // This assumes the first GUI item manager of the sub-screen carries an
                     // infoShop component.
-                    gameObject.GetComponent<ScreenManager>()._GUIItmManagerArr[0].GetComponent<infoShop>().SetState("InBetGame");
+                    subScreenManager.GetComponent<ScreenManager>()._GUIItmManagerArr[0].GetComponent<infoShop>().SetState("InBetGame");
                     this.DisableBtns();
                 }
             }
@@ -188,26 +188,26 @@ public class MainMenuManager : GUIItemsManager
             if (item.name == "GetChips")
             {
                 Invoke("DestroyRing", 0.2f);
-                GameObject gameObject2 = (GameObject)Instantiate(this._pHelpScrManager);
-                gameObject2.GetComponent<ScreenManager>().LoadScreen("Shop");
+                GameObject helpScrManager = (GameObject)Instantiate(this._pHelpScrManager);
+                helpScrManager.GetComponent<ScreenManager>().LoadScreen("Shop");
                 this.DisableBtns();
             }
             if (item.name == "GetPowerUp")
             {
-                GameObject gameObject3 = (GameObject)Instantiate(this._pHelpScrManager);
-                gameObject3.GetComponent<ScreenManager>().LoadScreen("ShopPowerUp");
+                GameObject helpScrManager = (GameObject)Instantiate(this._pHelpScrManager);
+                helpScrManager.GetComponent<ScreenManager>().LoadScreen("ShopPowerUp");
                 this.DisableBtns();
             }
             if (item.name == "HelpBtn")
             {
-                GameObject gameObject4 = (GameObject)Instantiate(this._pHelpScrManager);
-                gameObject4.GetComponent<ScreenManager>().LoadScreen("HowToPlay");
+                GameObject helpScrManager = (GameObject)Instantiate(this._pHelpScrManager);
+                helpScrManager.GetComponent<ScreenManager>().LoadScreen("HowToPlay");
                 this.DisableBtns();
             }
             if (item.name == "StatsBtn")
             {
-                GameObject gameObject5 = (GameObject)Instantiate(this._pHelpScrManager);
-                gameObject5.GetComponent<ScreenManager>().LoadScreen("Stats");
+                GameObject helpScrManager = (GameObject)Instantiate(this._pHelpScrManager);
+                helpScrManager.GetComponent<ScreenManager>().LoadScreen("Stats");
                 this.DisableBtns();
             }
             if (item.name == "RemoveAdsBtn")
@@ -278,8 +278,8 @@ public class MainMenuManager : GUIItemsManager
     }
     private void AnimateFreechips()
     {
-        GameObject gameObject = (GameObject)Instantiate(this._pFreeChips);
-        gameObject.transform.guiText.text = "+" + this._iBonusChips;
+        GameObject freeChips = (GameObject)Instantiate(this._pFreeChips);
+        freeChips.transform.guiText.text = "+" + this._iBonusChips;
     }
     public void SetChipText()
     {

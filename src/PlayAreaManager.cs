@@ -391,12 +391,12 @@ public class PlayAreaManager : GUIItemsManager, IPlayArea
         }
         // Only one turn-score animation runs at a time; a new score cancels the previous pulse.
         mAnimationsObj = new GameObject();
-        CScaleTo move2 = mAnimationsObj.AddComponent<CScaleTo>();
-        move2.actionWith(ScoreObj, new Vector2(2f, 2f), 0.1f);
-        CScaleTo move3 = mAnimationsObj.AddComponent<CScaleTo>();
-        move3.actionWith(ScoreObj, new Vector2(1f, 1f), 0.1f);
+        CScaleTo scaleUp = mAnimationsObj.AddComponent<CScaleTo>();
+        scaleUp.actionWith(ScoreObj, new Vector2(2f, 2f), 0.1f);
+        CScaleTo scaleDown = mAnimationsObj.AddComponent<CScaleTo>();
+        scaleDown.actionWith(ScoreObj, new Vector2(1f, 1f), 0.1f);
         CSequence sequence = mAnimationsObj.AddComponent<CSequence>();
-        sequence.actionWithActions(new CAction[] { move2, move3 });
+        sequence.actionWithActions(new CAction[] { scaleUp, scaleDown });
         CRepeat repeat = mAnimationsObj.AddComponent<CRepeat>();
         repeat.actionWithAction(sequence, 0);
         CCallFuncWithObj call = mAnimationsObj.AddComponent<CCallFuncWithObj>();

@@ -17,14 +17,14 @@ public class RotationScript : MonoBehaviour
 	private void RotateRing()
 	{
 		transform.gameObject.layer = 10;
-		GameObject tempObj = new GameObject();
-		tempObj.name = "mywheelcamera";
-        tempObj.AddComponent<Camera>();
-        tempObj.GetComponent<Camera>().cullingMask = _layer;
-        tempObj.GetComponent<Camera>().clearFlags = CameraClearFlags.Depth;
-        tempObj.GetComponent<Camera>().orthographic  = true;
-        tempObj.transform.position = new  Vector3(0, 0, -10);
-        tempObj.GetComponent<Camera>().orthographicSize = Screen.height/200.0f;
+		GameObject wheelCamera = new GameObject();
+		wheelCamera.name = "mywheelcamera";
+        wheelCamera.AddComponent<Camera>();
+        wheelCamera.GetComponent<Camera>().cullingMask = _layer;
+        wheelCamera.GetComponent<Camera>().clearFlags = CameraClearFlags.Depth;
+        wheelCamera.GetComponent<Camera>().orthographic  = true;
+        wheelCamera.transform.position = new  Vector3(0, 0, -10);
+        wheelCamera.GetComponent<Camera>().orthographicSize = Screen.height/200.0f;
 		Animations.Rotate(transform.gameObject,new Vector3(0,0,0),new Vector3(0,0,360),2.8f,0.1f,_EaseType.linear,-1,false);
 	}
 }

@@ -98,8 +98,8 @@ public class ShopManager : GUIItemsManager
 				else if(miCurrentChipCount <= miTempChipCount)
 				{
 					DisableBtns();
-					GameObject temp = (GameObject)(Instantiate(_pSubScreenManager));
-					temp.GetComponent<ScreenManager>()._GUIItmManagerArr[0].GetComponent<infoShop>().SetState("NotEnoughChips");
+					GameObject subScreenManager = (GameObject)(Instantiate(_pSubScreenManager));
+					subScreenManager.GetComponent<ScreenManager>()._GUIItmManagerArr[0].GetComponent<infoShop>().SetState("NotEnoughChips");
 				}
 			}
 			if(item.name == "BuyBtn1" )
