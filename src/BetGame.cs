@@ -416,37 +416,36 @@ public class BetGame : GUIItemsManager
    void DisableChipsButton(int no)
    {
 		//disabling chip button
-		int no2 = no;
-		print("temp "+ no2);
-		if(no2 !=0)
+		print("temp "+ no);
+		if(no !=0)
 		{
 		this.transform.FindChild("BetValue-5000-1.5x").GetComponent<GUITexture>().texture = _btnDisable;
 		this.transform.FindChild("BetValue-5000-1.5x").GetComponent<GUIItemButton>()._texNormalState = _btnDisable;
 		}
 	
 		//disabling chip button
-		if(no2 !=1)
+		if(no !=1)
 		{
 	   		this.transform.FindChild("BetValue-5500-2.0x").GetComponent<GUITexture>().texture = _btnDisable;
 	   		this.transform.FindChild("BetValue-5500-2.0x").GetComponent<GUIItemButton>()._texNormalState = _btnDisable;
 		}
 		
 		//disabling chip button
-		if(no2 !=2)
+		if(no !=2)
 		{
 			this.transform.FindChild("BetValue-6000-3.0x").GetComponent<GUITexture>().texture = _btnDisable;
 			this.transform.FindChild("BetValue-6000-3.0x").GetComponent<GUIItemButton>()._texNormalState = _btnDisable;
 		}
 		
 		//disabling chip button
-		if(no2 != 3)
+		if(no != 3)
 		{
 			this.transform.FindChild("BetValue-7000-8.0x").GetComponent<GUITexture>().texture = _btnDisable;
 			this.transform.FindChild("BetValue-7000-8.0x").GetComponent<GUIItemButton>()._texNormalState = _btnDisable;
 		}
 		
 		//disabling chip button
-		if(no2 !=4)
+		if(no !=4)
 		{
 			this.transform.FindChild("BetValue-8000-15.0x").GetComponent<GUITexture>().texture = _btnDisable;
 			this.transform.FindChild("BetValue-8000-15.0x").GetComponent<GUIItemButton>()._texNormalState = _btnDisable;
@@ -455,7 +454,7 @@ public class BetGame : GUIItemsManager
 		
 		
 		//disabling chip button
-		if(no2 !=5)
+		if(no !=5)
 		{
 			this.transform.FindChild("BetValue-9000-25.0x").GetComponent<GUITexture>().texture = _btnDisable;
 			this.transform.FindChild("BetValue-9000-25.0x").GetComponent<GUIItemButton>()._texNormalState = _btnDisable;
@@ -475,7 +474,7 @@ public class BetGame : GUIItemsManager
    {
    
 	   // update the size and location of the chip count
-	   GameObject go = (this.transform.FindChild("ChipCount").gameObject);
+	   GameObject go = this.transform.FindChild("ChipCount").gameObject;
 	   // Integer division picks a smaller x scale from 10,000,000 chips and another from 1,000,000
 	   // chips. The entry and exit animation scales are set to the same value so the animations do
 	   // not undo it.

@@ -47,8 +47,8 @@ public class BetPlayAreaManager : GUIItemsManager, IPlayArea
         mGameManger = GameObject.Find("GameManager").GetComponent<GameManager>();
         // Ratios scale layout authored for a 1024x768 screen, e.g. a 2048x1536 screen gives 2 for
         // both.
-        mfWidthRatio = Screen.width / (float)1024;
-        mfHeightRatio = Screen.height / (float)768;
+        mfWidthRatio = Screen.width / 1024f;
+        mfHeightRatio = Screen.height / 768f;
         mbShowGUI = true;
         miBetScore = DataHandler.GetCurrentBetScore();
         Debug.Log("my bet score " + miBetScore);

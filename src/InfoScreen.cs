@@ -86,16 +86,16 @@ public class InfoScreen : GUIItemsManager
         {
             case "Farkled":
                 this._IsFarkle = true;
-                this._IsNotValid = (this._IsNoneSelected = false);
+                this._IsNotValid = this._IsNoneSelected = false;
                 this.ShowTheState();
                 return;
             case "NoneSelected":
-                this._IsFarkle = (this._IsNotValid = false);
+                this._IsFarkle = this._IsNotValid = false;
                 this._IsNoneSelected = true;
                 this.ShowTheState();
                 return;
             case "NotValid":
-                this._IsFarkle = (this._IsNoneSelected = false);
+                this._IsFarkle = this._IsNoneSelected = false;
                 this._IsNotValid = true;
                 this.ShowTheState();
                 return;
@@ -203,6 +203,6 @@ public class InfoScreen : GUIItemsManager
         Debug.Log("show the state exit");
         // All three flags are cleared together, so ShowTheState draws nothing until SetState is
         // called again.
-        this._IsFarkle = (this._IsNotValid = (this._IsNoneSelected = false));
+        this._IsFarkle = this._IsNotValid = this._IsNoneSelected = false;
     }
 }

@@ -35,8 +35,8 @@ public class PlayAreaManager : GUIItemsManager, IPlayArea
 	void Start () {
         Init();
         mGameManger = GameObject.Find("GameManager").GetComponent<GameManager>();
-		mfHeightRatio = Screen.height / (float)768;
-		mfWidthRatio = Screen.width / (float)1024;
+		mfHeightRatio = Screen.height / 768f;
+		mfWidthRatio = Screen.width / 1024f;
         GameObject diceManagerObj = (GameObject)Instantiate(_pDiceManager);
         this.mDiceManager = diceManagerObj.GetComponent<DiceManager>();
 

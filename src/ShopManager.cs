@@ -98,7 +98,7 @@ public class ShopManager : GUIItemsManager
 				else if(miCurrentChipCount <= miTempChipCount)
 				{
 					DisableBtns();
-					GameObject subScreenManager = (GameObject)(Instantiate(_pSubScreenManager));
+					GameObject subScreenManager = (GameObject)Instantiate(_pSubScreenManager);
 					subScreenManager.GetComponent<ScreenManager>()._GUIItmManagerArr[0].GetComponent<infoShop>().SetState("NotEnoughChips");
 				}
 			}

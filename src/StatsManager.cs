@@ -46,7 +46,7 @@ public class StatsManager : GUIItemsManager
 	}
 	public override void OnEntryAnimationCompleted() 
 	{
-		mTableView = (GameObject)(Instantiate(_pTableView));
+		mTableView = (GameObject)Instantiate(_pTableView);
 	}
 	
 }
