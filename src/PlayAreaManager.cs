@@ -64,9 +64,10 @@ public class PlayAreaManager : GUIItemsManager, IPlayArea
         // Repeated calls with the same score neither rewrite nor re-animate; starting at 1 lets a
         // first score of 0 still show, and a blank slot (a new turn, or after NullTurnScoreText)
         // is always written.
-        if (miTempTurnScore != Score || transform.FindChild("TurnScore").transform.FindChild("TurnScore" + TurnNo).guiText.text == string.Empty)
+        Transform turnScoreSlot = transform.FindChild("TurnScore").transform.FindChild("TurnScore" + TurnNo);
+        if (miTempTurnScore != Score || turnScoreSlot.guiText.text == string.Empty)
         {
-            mTempScoreObj = transform.FindChild("TurnScore").transform.FindChild("TurnScore" + TurnNo).gameObject;
+            mTempScoreObj = turnScoreSlot.gameObject;
             mTempScoreObj.guiText.text = Score.ToString();
             
             AnimateTurnScore(mTempScoreObj);
